@@ -1,0 +1,64 @@
+using UnityEngine;
+
+[AddComponentMenu("Camera-Control/Smooth Follow CSharp")]
+public class SmoothFollowCS : BroadcasterAndReceiver
+
+{
+
+	/// <summary>
+	/// Stays null until OnPlayerEnable fires; LateUpdate does nothing until then.
+	/// </summary>
+	public Transform target;
+	public float distance = 10.0f;
+	public float height = 5.0f;
+	public float heightDamping = 2.0f;
+	public float rotationDamping = 3.0f;
+	
+	void Start()
+	{
+		// This Start hides the base one, so only this listener is registered.
+		EventSys.OnPlayerEnable.AddListener(() =>
+		{
+            target = GameObject.FindGameObjectWithTag("Pivot").transform;
+        });
+	}
+
+	//Last Function
+	void LateUpdate()
+	{
+		// Early out if we don't have a target
+		if (!target)
+			return;
+			
+		// Calculate the current rotation angles
+		float wantedRotationAngle = target.eulerAngles.y;
+		// Only yaw and height are damped; x and z follow the target exactly. With heightDamping 2
+		// at 60 fps, each frame closes 2/60, about 1/30, of the height gap.
+		float wantedHeight = target.position.y + height;
+		
+		float currentRotationAngle = transform.eulerAngles.y;
+		float currentHeight = transform.position.y;
+		
+		// Damp the rotation around the y-axis
+		currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+	
+		// Damp the height
+		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+
+		// Convert the angle into a rotation
+		var currentRotation = Quaternion.Euler (0, currentRotationAngle, 0);
+		
+		// Set the position of the camera on the x-z plane to:
+		// distance meters behind the target
+	   transform.position = target.position; 
+	   // Rotating forward by the damped yaw and stepping back by distance puts the camera 10 units
+	   // behind by default.
+	   transform.position -= currentRotation * Vector3.forward * distance; 
+
+        // Set the height of the camera
+	    transform.position = new Vector3(transform.position.x,currentHeight,transform.position.z); 
+			
+		// Always look at the target
+		transform.LookAt (target);
+	}
+}
