@@ -1,0 +1,24 @@
+using UnityEngine;
+
+// Instance is the T in the scene, or a new GameObject holding one when there is none, also once
+// the old one was destroyed with its scene.
+public class UnitySingleton<T> : MonoBehaviour where T : MonoBehaviour
+{
+    private static T instance;
+
+    public static T Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = FindObjectOfType<T>();
+                if (instance == null)
+                {
+                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                }
+            }
+            return instance;
+        }
+    }
+}
