@@ -21,6 +21,10 @@ public class Object
 
     public static implicit operator bool(Object o) => o != null;
 
+    public override bool Equals(object o) => base.Equals(o);
+
+    public override int GetHashCode() => base.GetHashCode();
+
     public static void Destroy(Object o) => o.gone = true;
 
     public static void DestroyObject(Object o) => Destroy(o);
