@@ -63,10 +63,9 @@ public static class Engine
         down.Clear();
         down.UnionWith(pressed);
         pressed.Clear();
-        List<MonoBehaviour> fresh;
-        while ((fresh = Alive().Where(b => !b.started).ToList()).Count > 0)
+        while (Alive().Any(b => !b.started))
         {
-            foreach (MonoBehaviour behaviour in fresh.Where(b => b.enabled && b.gameObject.activeInHierarchy))
+            foreach (MonoBehaviour behaviour in Alive().Where(b => !b.started))
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
