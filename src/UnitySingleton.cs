@@ -1,7 +1,9 @@
 using UnityEngine;
 
-// Instance is the T in the scene, or a new GameObject holding one when there is none, also once
-// the old one was destroyed with its scene.
+/// <summary>
+/// Instance is the T in the scene, or a new GameObject holding one when there is none, also once
+/// the old one was destroyed with its scene.
+/// </summary>
 public class UnitySingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
     private static T instance;

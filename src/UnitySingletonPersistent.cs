@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The first one is kept across scene loads; a later duplicate destroys its own object.
+/// <summary>
+/// The first one is kept across scene loads; a later duplicate destroys its own object.
+/// </summary>
 public class UnitySingletonPersistent<T> : UnitySingleton<T> where T : MonoBehaviour
 {
     protected virtual void Awake()
