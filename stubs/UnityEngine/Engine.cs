@@ -174,7 +174,6 @@ public static class Engine
         objects.Where(o => o.transform.parent is null && !o.kept).ToList().ForEach(o => o.gone = true);
         objects.RemoveAll(o => o.Gone);
         components.RemoveAll(c => c.Gone);
-        routines.RemoveAll(r => r.owner.Gone);
         scene = pending;
         pending = -1;
         scenes[scene].build();
