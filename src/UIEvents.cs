@@ -18,12 +18,13 @@ public class UIEvents : BroadcasterAndReceiver
     GameObject PauseScreen;
     [SerializeField]
     GameObject GamePlayUI;
+    bool IsGameOver;
     
     
 
     /// <summary>
     /// Game over hides the gameplay UI, fills the bar and waits 2 seconds before the failure
-    /// screen. Invoke uses scaled time, so pausing during that wait delays it.
+    /// screen, once. Invoke uses scaled time, so pausing during that wait delays it.
     /// </summary>
     protected override void Start()
     {
@@ -31,6 +32,9 @@ public class UIEvents : BroadcasterAndReceiver
 
         EventSys.OnGameOver.AddListener(() =>
         {
+            if (IsGameOver)
+                return;
+            IsGameOver = true;
             GamePlayUI.SetActive(false);
             crashSound.Play();
             DamageBar.fillAmount = 1f;

@@ -158,6 +158,7 @@ public class GameTests
         Assert.Equal(0.15f, DamageBar.fillAmount);
         DamageBar.fillAmount = 0.95f;
         Assert.EndsWith("sound: CrashSound\n", Run("speed 30", "wait 2"));
+        Assert.DoesNotContain("sound:", RideIntoCar(30, 1));
     }
 
     [Fact]
