@@ -25,7 +25,7 @@ public class BikeSelection : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1;
-        Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         PanoramaMonetization.Instance.ShowInterstitial();
     }
 

@@ -15,7 +15,7 @@ public class MainMenuManager : MonoBehaviour
         Time.timeScale = 1;
         
         PanoramaMonetization.Instance.ShowBannerAd();
-        Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }      
     public void Play()
     {

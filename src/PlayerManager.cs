@@ -13,7 +13,7 @@ public class PlayerManager : BroadcasterAndReceiver
     /// </summary>
     void Start()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         EventSys.OnGameOver.AddListener(() =>
         {
