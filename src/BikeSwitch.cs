@@ -4,17 +4,17 @@ public class BikeSwitch : MonoBehaviour {
 	public Transform[] Bikes;
 	public Transform MyCamera;
 	public void CurrentBikeActive(int current){
-		int Ext = 0;
+		int index = 0;
 		foreach(Transform bike in Bikes){
 			// An index outside Bikes matches no bike, so every bike loses control.
-			if(current == Ext){
+			if(current == index){
 				MyCamera.GetComponent<BikeCamera>().target = bike;
 				MyCamera.GetComponent<BikeCamera>().Switch = 0;
 				bike.GetComponent<BikeControl>().activeControl = true;
 			}else{
 				bike.GetComponent<BikeControl>().activeControl = false;
 			}
-			Ext ++;
+			index ++;
 		}
 	}
 }
