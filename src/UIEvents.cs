@@ -89,10 +89,10 @@ public class UIEvents : BroadcasterAndReceiver
     /// The third argument turns the bike sounds off when true: pause passes true, resume passes
     /// false.
     /// </summary>
-    void PauseAndResumeListener(bool PauseScreenActive ,float timeScaleParam,bool IsActiveSound)
+    void PauseAndResumeListener(bool PauseScreenActive ,float timeScaleParam,bool wantOffSound)
     {
         Time.timeScale = timeScaleParam;
-        BikeSoundsDisable(IsActiveSound);
+        BikeSoundsDisable(wantOffSound);
         PauseScreen.SetActive(PauseScreenActive);
     }
 
