@@ -19,8 +19,7 @@ public class DistanceManager : MonoBehaviour {
     {
         distanceTravelled += Vector3.Distance(transform.position, lastPosition);
         lastPosition = transform.position;
-        int x = (int)GetDistanceInMetres();
-        Distance.text =  " " +x + " Meters";
+        Distance.text =  " " + (int)GetDistanceInMetres() + " Meters";
     }
 
     /// <summary>
